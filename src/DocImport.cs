@@ -38,14 +38,14 @@ namespace EvreMex.Plugin.DocImport
 						main = true;
 					}
 					else if (att.ContainsKey(DBAttrType.Categ) && flds[i].fieldname == att[DBAttrType.Categ].ToUpper()){
-						if (flds[i].type == "TEXT")
+						if (flds[i].type == "TEXT"){
 							d.catenum = false;
-						else{
-							d.catenum = true;
 							// Byte length divided by three gives the character limit, e.g. a
 							// length of 300 allows 100 characters.
 							d.cate_len = flds[i].length/3;
 						}
+						else
+							d.catenum = true;
 					}
 					else if (att.ContainsKey(DBAttrType.FirstField) && flds[i].fieldname == att[DBAttrType.FirstField].ToUpper()){
 						d.title_len = flds[i].length/3;
