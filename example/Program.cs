@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.Composition.Hosting;
 using System.Linq;
-using EvreMex.Plugin;
 
 namespace EvreMex.Plugin.Example
 {
