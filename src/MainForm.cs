@@ -142,12 +142,14 @@ namespace EvreMex.Plugin.DocImport
 							var sb = new StringBuilder();
 							int last = 0;
 							// src may be quoted or bare; both alternatives capture into group 1.
-							rgx = new Regex("<\\s*?img.+?src\\s*=\\s*(?:\"(?<1>[^\"]*)\"|(?<1>\\S+)).*?>", RegexOptions.IgnoreCase);
+							rgx = new Regex("<\\s*?img.+?src\\s*=\\s*(?:\"(?<1>[^\"]*)\"|(?<1>[^\\s>]+)).*?>", RegexOptions.IgnoreCase);
 							foreach (Match m in rgx.Matches(text)){
 								Group g = m.Groups[1];
 								string path = g.Value;
 								string absPath = DocImport.util.ToAbsolutePath(exdir, path);
 								string name = Path.GetFileName(absPath);
+								// A missing image or a web address keeps its tag as it is.
+								if (!File.Exists(absPath)) continue;
 								// Images are keyed by file name alone, so when two paths share a
 								// name the first one's bytes are kept.
 								if (!filelist.ContainsKey(name)){
@@ -209,6 +211,8 @@ namespace EvreMex.Plugin.DocImport
 			int size = 10;
 			var det = new MultiLanguage.tagDetectEncodingInfo[size];
 			int siz = sbyts.Length;
+			// An empty file has nothing to detect and reads the same in any encoding.
+			if (siz == 0) return Encoding.Default;
 			// html selects flag 8 for HTML input, otherwise 0; up to ten candidates come back and
 			// the first is used.
 			lang.DetectInputCodepage((uint)(html ? 8 : 0),
@@ -237,9 +241,10 @@ namespace EvreMex.Plugin.DocImport
 		/// 実行終了処理
 		private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			// Runs after both completion and cancellation, returning the form to its idle state.
+			// Runs after completion, cancellation and failure, returning the form to its idle state;
+			// a failure shows its message instead of the completion.
 			pgb.Value = 0;
-			lblState.Text = Properties.Resources.strComplete;
+			lblState.Text = e.Error != null ? e.Error.Message : Properties.Resources.strComplete;
 			btnOK.Text = Properties.Resources.strAction;
 			panel.Enabled = true;
 		}

@@ -176,17 +176,21 @@ namespace EvreMex.Plugin.DocImport.Tests
 				("utf8.txt", Encoding.UTF8.GetBytes(Japanese)),
 				("とても長いファイル名の文書です.htm", Encoding.UTF8.GetBytes("<p>page</p>")),
 				("data.bin", new byte[] { 0, 1, 2 }),
+				("empty.txt", new byte[0]),
 				("sub/deep.txt", Encoding.UTF8.GetBytes("deep")));
 			var t = Docs();
 			t.Rows.Add(new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase) { { "ID", 5 }, { "Title", "held" }, { "Body", "" } });
 			Assert.Equal(new[] { "完了しました...", "登録" }, RunImport(t, dir, sub));
 
-			Assert.Equal(Enumerable.Range(5, sub ? 5 : 4), t.Rows.Select(r => (int)r["ID"]).OrderBy(i => i));
+			Assert.Equal(Enumerable.Range(5, sub ? 6 : 5), t.Rows.Select(r => (int)r["ID"]).OrderBy(i => i));
 			Assert.Equal(Japanese, Row(t, "sjis")["Body"]);
 			Assert.Equal(Japanese, Row(t, "utf8")["Body"]);
 			Assert.Equal("<p>page</p>", Row(t, "とても長いファイル名")["Body"]);
+			Assert.Equal("", Row(t, "empty")["Body"]);
 			Assert.Equal(sub, t.Rows.Any(r => (string)r["Body"] == "deep"));
 			Assert.DoesNotContain(t.Rows, r => r.ContainsKey("Category"));
+			// 失敗した実行は完了と表示しない
+			Assert.NotEqual("完了しました...", RunImport(t, dir + "none")[0]);
 		}
 
 		[Theory]
@@ -208,14 +212,14 @@ namespace EvreMex.Plugin.DocImport.Tests
 		{
 			byte[] png = { 1, 2, 3 };
 			string dir = Folder(
-				("page.html", Encoding.UTF8.GetBytes("<html><head><title>t</title></head><BODY class=\"x\">\r\n<p>画像</p><img alt=\"a\" src=\"img/a.png\"><img src=sub/a.png>\r\n</body></html>")),
+				("page.html", Encoding.UTF8.GetBytes("<html><head><title>t</title></head><BODY class=\"x\">\r\n<p>画像</p><img alt=\"a\" src=\"img/a.png\"><img src=sub/a.png><img src=\"none.png\"><img src=\"http://example.com/b.png\">\r\n</body></html>")),
 				("img/a.png", png),
 				("sub/a.png", new byte[] { 9 }));
 			var t = Docs();
 			var images = ((MemoryFirebird)t.IFirebird).Add(new MemoryTable("DOCS$BODY"));
 			RunImport(t, dir);
 
-			Assert.Equal("<p>画像</p><img alt=\"a\" src=\"a.png\"><img src=a.png>", Row(t, "page")["Body"]);
+			Assert.Equal("<p>画像</p><img alt=\"a\" src=\"a.png\"><img src=a.png><img src=\"none.png\"><img src=\"http://example.com/b.png\">", Row(t, "page")["Body"]);
 			var image = images.Rows.Single();
 			Assert.Equal(new object[] { 1, "a.png", png }, new[] { image["ID"], image["PATH"], image["BINARY"] });
 		}
