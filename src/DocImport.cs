@@ -33,8 +33,7 @@ namespace EvreMex.Plugin.DocImport
 						d.name = flds[i].fieldname;
 						// A companion table named table$field marks the field as HTML-editor
 						// backed; referenced images are stored there.
-						if (table.IFirebird.ExistTable(table.TableName+"$"+d.name)) d.htmleditor = true;
-						else d.htmleditor = false;
+						d.htmleditor = table.IFirebird.ExistTable(table.TableName+"$"+d.name);
 						main = true;
 					}
 					else if (att.ContainsKey(DBAttrType.Categ) && flds[i].fieldname == att[DBAttrType.Categ].ToUpper()){
@@ -55,7 +54,7 @@ namespace EvreMex.Plugin.DocImport
 			// Without a qualifying text BLOB there is nowhere to put file contents, so the user is
 			// told and no form opens.
 			if (!main){
-				System.Windows.Forms.MessageBox.Show(Properties.Resources.strNeedMain, Plugin.Properties.Resources.str_Information, MessageBoxButtons.OK, MessageBoxIcon.Information);
+				MessageBox.Show(Properties.Resources.strNeedMain, Plugin.Properties.Resources.str_Information, MessageBoxButtons.OK, MessageBoxIcon.Information);
 				return;
 			}
 
