@@ -42,11 +42,9 @@ namespace EvreMex.Plugin.DocImport
 			FolderBrowserDialog fb = new FolderBrowserDialog();
 			fb.SelectedPath = txtFolder.Text;
 			if (fb.ShowDialog() == DialogResult.OK){
-				string s = fb.SelectedPath;
 				// Ensures exactly one trailing separator, e.g. C:\Docs and C:\Docs\ both become
 				// C:\Docs\.
-				s = s.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-				txtFolder.Text = s;
+				txtFolder.Text = fb.SelectedPath.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 			}
 		}
 
@@ -111,9 +109,9 @@ namespace EvreMex.Plugin.DocImport
 				byte[] binary = File.ReadAllBytes(files[i]);
 				// MLang takes signed bytes; BlockCopy keeps the same bits without numeric
 				// conversion.
-				sbyte[] s = new sbyte[binary.Length];
-				Buffer.BlockCopy(binary, 0, s, 0, binary.Length);
-				Encoding enc = DetectEncoding(s, ext != ".txt");
+				sbyte[] sbytes = new sbyte[binary.Length];
+				Buffer.BlockCopy(binary, 0, sbytes, 0, binary.Length);
+				Encoding enc = DetectEncoding(sbytes, ext != ".txt");
 
 				string text = enc.GetString(binary);
 
@@ -145,16 +143,14 @@ namespace EvreMex.Plugin.DocImport
 							rgx = new Regex("<\\s*?img.+?src\\s*=\\s*(?:\"(?<1>[^\"]*)\"|(?<1>[^\\s>]+)).*?>", RegexOptions.IgnoreCase);
 							foreach (Match m in rgx.Matches(text)){
 								Group g = m.Groups[1];
-								string path = g.Value;
-								string absPath = DocImport.util.ToAbsolutePath(exdir, path);
+								string absPath = DocImport.util.ToAbsolutePath(exdir, g.Value);
 								string name = Path.GetFileName(absPath);
 								// A missing image or a web address keeps its tag as it is.
 								if (!File.Exists(absPath)) continue;
 								// Images are keyed by file name alone, so when two paths share a
 								// name the first one's bytes are kept.
 								if (!filelist.ContainsKey(name)){
-									byte[] bin = File.ReadAllBytes(absPath);
-									filelist.Add(name, bin);
+									filelist.Add(name, File.ReadAllBytes(absPath));
 								}
 
 								// Rewrites the tag as the text before src, the bare file name,
@@ -176,12 +172,11 @@ namespace EvreMex.Plugin.DocImport
 					if (filelist.Count > 0){
 						var sub = new List<DictionaryEntry[]>();
 						foreach (var kvp in filelist){
-							var dlist = new DictionaryEntry[] {
+							sub.Add(new DictionaryEntry[] {
 								new DictionaryEntry("ID", id),
 								new DictionaryEntry("PATH", kvp.Key),
 								new DictionaryEntry("BINARY", kvp.Value)
-							};
-							sub.Add(dlist);
+							});
 						}
 						// Image rows share the ID of the main row written below.
 						subtable.Insert(sub);
@@ -202,21 +197,21 @@ namespace EvreMex.Plugin.DocImport
 		}
 
 		/// <summary>エンコーディング自動検出</summary>
-		/// <param name="sbyts">バイト列</param>
+		/// <param name="sbytes">バイト列</param>
 		/// <param name="html">HTMLまたは自動検出</param>
 		/// <returns>文字エンコーディングオブジェクト</returns>
-		private Encoding DetectEncoding(sbyte[] sbyts, bool html)
+		private Encoding DetectEncoding(sbyte[] sbytes, bool html)
 		{
 			var lang = new MultiLanguage.CMultiLanguageClass();
-			int size = 10;
-			var det = new MultiLanguage.tagDetectEncodingInfo[size];
-			int siz = sbyts.Length;
+			int scores = 10;
+			var det = new MultiLanguage.tagDetectEncodingInfo[scores];
+			int sourceSize = sbytes.Length;
 			// An empty file has nothing to detect and reads the same in any encoding.
-			if (siz == 0) return Encoding.Default;
+			if (sourceSize == 0) return Encoding.Default;
 			// html selects flag 8 for HTML input, otherwise 0; up to ten candidates come back and
 			// the first is used.
 			lang.DetectInputCodepage((uint)(html ? 8 : 0),
-									 0, ref sbyts[0], ref siz, ref det[0], ref size);
+									 0, ref sbytes[0], ref sourceSize, ref det[0], ref scores);
 			return Encoding.GetEncoding((int)det[0].nCodePage);
 		}
 
