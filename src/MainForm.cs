@@ -202,12 +202,12 @@ namespace EvreMex.Plugin.DocImport
 		/// <returns>文字エンコーディングオブジェクト</returns>
 		private Encoding DetectEncoding(sbyte[] sbytes, bool html)
 		{
+			// An empty file has nothing to detect and reads the same in any encoding.
+			if (sbytes.Length == 0) return Encoding.Default;
 			var lang = new MultiLanguage.CMultiLanguageClass();
 			int scores = 10;
 			var det = new MultiLanguage.tagDetectEncodingInfo[scores];
 			int sourceSize = sbytes.Length;
-			// An empty file has nothing to detect and reads the same in any encoding.
-			if (sourceSize == 0) return Encoding.Default;
 			// html selects flag 8 for HTML input, otherwise 0; up to ten candidates come back and
 			// the first is used.
 			lang.DetectInputCodepage((uint)(html ? 8 : 0),
